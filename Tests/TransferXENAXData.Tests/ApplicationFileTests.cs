@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.IO;
+using TransferXENAXData.Data;
+using Xunit;
+
+namespace TransferXENAXData.Tests
+{
+    public class ApplicationFileTests
+    {
+        [Fact]
+        public void LegacyApplicationLoadsSavesAndPrints()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string file = Path.Combine(dir, "app.txt");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(file, string.Join("\r\n", TestData.LegacyLines()) + "\r\n\r\n");
+
+            LegacyApplication app = new LegacyApplication();
+            Assert.True(app.Load(file));
+            Assert.Equal(TestData.LegacyLines(), app.Application);
+            Assert.Equal(string.Join("\n", TestData.LegacyLines()) + "\n", app.ToString());
+
+            app.FileName = Path.Combine(dir, "copy.txt");
+            app.Save();
+            XenaxApplication back = new XenaxApplication();
+            Assert.True(back.Load(app.FileName));
+            Assert.Equal(TestData.LegacyLines(), back.Application);
+        }
+
+        [Fact]
+        public void LoadOfMissingFileGivesNoData()
+        {
+            XenaxApplication app = new XenaxApplication();
+            Assert.False(app.Load(Path.Combine(Path.GetTempPath(), "no-such-dir", "none.txt")));
+        }
+
+        [Fact]
+        public void JsonApplicationParsesRebuildsAndSaves()
+        {
+            JsonApplication app = new JsonApplication();
+            app.parseData(TestData.ControllerJson());
+
+            string json = app.JsonString;
+            Newtonsoft.Json.Linq.JObject rebuilt = Newtonsoft.Json.Linq.JObject.Parse(json);
+            Assert.Equal(0, (int)rebuilt["progmapping"]);
+            Assert.Equal("IN1 ", (string)rebuilt["input_function_list"][0]["code"]);
+            Assert.Equal(-100, (int)rebuilt["profile_list"][0]["start_position"]);
+            Assert.Equal(2, ((Newtonsoft.Json.Linq.JArray)rebuilt["index_list"]).Count);
+            Newtonsoft.Json.Linq.JToken lines = rebuilt["program_list"][0]["program_lines"];
+            Assert.Equal(2, ((Newtonsoft.Json.Linq.JArray)lines).Count);
+            Assert.Equal(10, (int)lines[0]["parameter"]);
+            Assert.Equal(0xF5, (int)lines[0]["percent"]);
+            Assert.Equal(8, (int)rebuilt["drive_iforce_list"][0]["force"]);
+            Assert.Equal(51, ((Newtonsoft.Json.Linq.JArray)rebuilt["correction_table"]["List"]).Count);
+            Assert.Equal(7, (int)rebuilt["file_id"]);
+
+            app.FileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".json");
+            app.Save();
+            XenaxApplication back = new XenaxApplication();
+            Assert.True(back.Load(app.FileName));
+            Assert.Equal(Transfer.Transfer.SplitLines(json), back.Application);
+        }
+    }
+}
