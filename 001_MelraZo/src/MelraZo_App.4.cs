@@ -301,9 +301,7 @@ namespace MelraZo
             this.processStartupdate.StartInfo.LoadUserProfile = false;
             this.processStartupdate.StartInfo.Password = null;
             this.processStartupdate.StartInfo.StandardErrorEncoding = null;
-            this.processStartupdate.StartInfo.StandardInputEncoding = null;
             this.processStartupdate.StartInfo.StandardOutputEncoding = null;
-            this.processStartupdate.StartInfo.UseCredentialsForNetworkingOnly = false;
             this.processStartupdate.StartInfo.UserName = "";
             this.processStartupdate.SynchronizingObject = this;
             // 
