@@ -483,15 +483,5 @@ namespace MelraZo
             }
         }
         #endregion
-
-        #region Update and backup
-        private void btn_Update_Click(object sender, EventArgs e)
-        {
-        }
-
-        private void btn_AppBackup_Click(object sender, EventArgs e)
-        {
-        }
-        #endregion
     }
 }

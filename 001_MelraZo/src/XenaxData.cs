@@ -128,7 +128,8 @@ namespace MelraZo
         public bool UseFDCommand { get; set; }
         public bool UseC2Command { get; set; }
         public int SocketPort { get; set; } = 10001;
-        public versionInfos VersionInfos { get; set; }
+        /// <summary>Read from the controller; a controller never read counts as firmware 0.00.</summary>
+        public versionInfos VersionInfos { get; set; } = new versionInfos { versionFW = "0.00" };
         public commandAnswerF7 CmdAnswerF7 { get; set; }
         public byte[] CmdAnswerF9 { get; set; }
         public commandAnswerF9xPort CmdAnswerF9xPort { get; set; }

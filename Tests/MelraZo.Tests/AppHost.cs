@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ControllerSim;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MelraZo.Tests
+{
+    /// <summary>The program's main window on a UI thread of its own, as Program.Main runs it.</summary>
+    internal sealed class AppHost : IDisposable
+    {
+        public MelraZo_App Form;
+        private readonly Thread thread;
+
+        public AppHost()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            thread = new Thread(() =>
+            {
+                Form = new MelraZo_App();
+                Form.Shown += (s, e) => ready.Set();
+                System.Windows.Forms.Application.Run(Form);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(ready.WaitOne(30000), "main window did not open");
+        }
+
+        public T Ui<T>(Func<T> f) => (T)Form.Invoke(f);
+
+        public void Ui(Action a) => Form.Invoke(a);
+
+        /// <summary>Starts a handler that opens a modal dialog, without waiting for it.</summary>
+        public void Post(Action a) => Form.BeginInvoke(a);
+
+        public T Field<T>(string name) => Ui(() => (T)typeof(MelraZo_App).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form));
+
+        public void Call(string method, params object[] args)
+        {
+            Ui(() => typeof(MelraZo_App).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(Form, args));
+        }
+
+        /// <summary>Clicks a button of the main window by its name.</summary>
+        public void Click(string button) => Post(() => Field<Button>(button).PerformClick());
+
+        public DataGridView Grid => Field<DataGridView>("dataGridView");
+
+        public XenaxData Row(string ip) => Ui(() => Grid.Rows.Cast<DataGridViewRow>().Select(r => (XenaxData)r.DataBoundItem).FirstOrDefault(r => r.IpAddress == ip));
+
+        public static void WaitFor(Func<bool> condition, string what, int ms = 20000)
+        {
+            for (int i = 0; i < ms / 100 && !condition(); i++)
+                Thread.Sleep(100);
+            Assert.True(condition(), what);
+        }
+
+        /// <summary>Waits for an open window with the given title and hands it back.</summary>
+        public Form WaitForForm(string title, int ms = 20000)
+        {
+            Form found = null;
+            WaitFor(() => (found = Ui(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible))) != null, "no window " + title, ms);
+            return found;
+        }
+
+        /// <summary>Searches with the Search button and waits until the search is over.</summary>
+        public void Search(int rows)
+        {
+            Click("btn_SearchXENAX");
+            WaitFor(() => Field<bool>("searchFinish") && Ui(() => Grid.Rows.Count) >= rows, "search found " + rows);
+        }
+
+        /// <summary>Makes a row the current one, as a click on it does.</summary>
+        public void Enter(string ip)
+        {
+            Ui(() =>
+            {
+                DataGridViewRow row = Grid.Rows.Cast<DataGridViewRow>().First(r => ((XenaxData)r.DataBoundItem).IpAddress == ip);
+                Grid.CurrentCell = row.Cells["Type"];
+            });
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Ui(() => Form.Close());
+            }
+            catch (Exception) { }
+            thread.Join(5000);
+        }
+    }
+
+    /// <summary>Simulated controllers on the namespace's subnet 10.10.0.0/24, new for each test.</summary>
+    internal sealed class Controllers : IDisposable
+    {
+        private static int next = 20;
+        public readonly SimHost Host = new SimHost();
+
+        public SimController Add(string type, bool boot = false)
+        {
+            int n = Interlocked.Increment(ref next);
+            SimController c = new SimController(type, "10.10.0." + n, "00-50-C2-00-10-" + n.ToString("X2"), "Axis" + n) { InBootloader = boot };
+            return Host.Add(c);
+        }
+
+        public Controllers()
+        {
+            Host.ListenBroadcast();
+        }
+
+        public void Dispose()
+        {
+            Host.Stop();
+            Thread.Sleep(300);
+        }
+    }
+}
