@@ -144,6 +144,7 @@ namespace MelraZo
             XenaxData row = listXenax.Last(r => r.CmdAnswerF7 == cmdAF7);
             row.Namen = cmdAF7.name;
             row.SubNetMask = new IPAddress(cmdAF7.subnetMask).ToString();
+            dataGridView.Invoke(new updateTableStatusCallback(updateTableStatus), row);
             return row;
         }
 

@@ -14,20 +14,41 @@ namespace MelraZo.Tests
     internal sealed class AppHost : IDisposable
     {
         public MelraZo_App Form;
-        private readonly Thread thread;
+        private static Control marshal;
+
+        /// <summary>
+        /// One UI thread for the whole run: Mono ties the synchronization context of the first
+        /// message loop to its thread, so every window of the tests lives on that thread.
+        /// </summary>
+        private static Control UiThread()
+        {
+            if (marshal == null)
+            {
+                ManualResetEvent started = new ManualResetEvent(false);
+                Thread thread = new Thread(() =>
+                {
+                    marshal = new Control();
+                    marshal.CreateControl();
+                    started.Set();
+                    System.Windows.Forms.Application.Run();
+                });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.IsBackground = true;
+                thread.Start();
+                started.WaitOne();
+            }
+            return marshal;
+        }
 
         public AppHost()
         {
             ManualResetEvent ready = new ManualResetEvent(false);
-            thread = new Thread(() =>
+            UiThread().Invoke(new MethodInvoker(() =>
             {
                 Form = new MelraZo_App();
                 Form.Shown += (s, e) => ready.Set();
-                System.Windows.Forms.Application.Run(Form);
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
+                Form.Show();
+            }));
             Assert.True(ready.WaitOne(30000), "main window did not open");
         }
 
@@ -46,8 +67,8 @@ namespace MelraZo.Tests
                 .First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(Form, args));
         }
 
-        /// <summary>Clicks a button of the main window by its name.</summary>
-        public void Click(string button) => Post(() => Field<Button>(button).PerformClick());
+        /// <summary>Clicks a button of the main window by its name: runs the handler the designer wires to it.</summary>
+        public void Click(string button) => Post(() => Call(button + "_Click", Field<Button>(button), EventArgs.Empty));
 
         public DataGridView Grid => Field<DataGridView>("dataGridView");
 
@@ -72,7 +93,7 @@ namespace MelraZo.Tests
         public void Search(int rows)
         {
             Click("btn_SearchXENAX");
-            WaitFor(() => Field<bool>("searchFinish") && Ui(() => Grid.Rows.Count) >= rows, "search found " + rows);
+            WaitFor(() => Field<bool>("searchFinish") && Ui(() => Grid.Rows.Count) >= rows, "search found " + rows + ", not " + Ui(() => Grid.Rows.Count) + (Field<bool>("searchFinish") ? " (finished)" : ""));
         }
 
         /// <summary>Makes a row the current one, as a click on it does.</summary>
@@ -87,12 +108,7 @@ namespace MelraZo.Tests
 
         public void Dispose()
         {
-            try
-            {
-                Ui(() => Form.Close());
-            }
-            catch (Exception) { }
-            thread.Join(5000);
+            Ui(() => Form.Close());
         }
     }
 

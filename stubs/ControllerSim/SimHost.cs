@@ -29,7 +29,9 @@ namespace ControllerSim
         {
             broadcast = new UdpClient();
             broadcast.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-            broadcast.Client.Bind(new IPEndPoint(IPAddress.Any, UdpConfigPort));
+            // bound to the broadcast address it gets broadcasts only: what is sent to an address no
+            // controller has goes nowhere
+            broadcast.Client.Bind(new IPEndPoint(IPAddress.Broadcast, UdpConfigPort));
             UdpClient b = broadcast;
             new Thread(() =>
             {
@@ -61,6 +63,13 @@ namespace ControllerSim
                 }
                 catch (Exception) { }
             }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Takes a controller off the network.</summary>
+        public void Remove(SimController controller)
+        {
+            Controllers.Remove(controller);
+            controller.Stop();
         }
 
         public void Stop()
