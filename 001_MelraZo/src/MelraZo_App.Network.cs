@@ -154,8 +154,6 @@ namespace MelraZo
             blockRowEnter = false;
             progressBar.Style = ProgressBarStyle.Continuous;
             activateViewElement();
-            if (listXenax.Count > 0)
-                dataGridView.Sort(this.IpAddress, ListSortDirection.Ascending);
         }
 
         private void btn_AddDevice_Click(object sender, EventArgs e)

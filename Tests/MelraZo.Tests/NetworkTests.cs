@@ -51,7 +51,8 @@ namespace MelraZo.Tests
             {
                 SimController sim = sims.Add("Xvi48V8");
                 AddDevice(app, "10.10.0.300");
-                app.Ui(() => app.WaitForForm("Error").Close());
+                Form error = app.WaitForForm("Error");
+                app.Ui(() => error.Close());
                 AddDevice(app, sim.Ip.ToString());
                 AppHost.WaitFor(() => app.Row(sim.Ip.ToString()) != null, "row added");
                 Assert.True(app.Row(sim.Ip.ToString()).SetManual);
@@ -121,7 +122,7 @@ namespace MelraZo.Tests
                     app.Grid.CurrentCell = app.Grid.Rows[rowA].Cells["NewIPAddress"];
                     app.Grid.BeginEdit(false);
                     app.Grid.EditingControl.Text = "10.10.0.1234";
-                    app.Grid.EndEdit();
+                    app.Grid.CurrentCell = app.Grid.Rows[rowA].Cells["Type"];
                 });
                 Assert.Equal(Color.Red, app.Ui(() => app.Grid.Rows[rowA].Cells["NewIPAddress"].Style.BackColor));
                 Assert.False(app.Row(a.Ip.ToString()).Select);
@@ -159,11 +160,12 @@ namespace MelraZo.Tests
             using (AppHost app = new AppHost())
             {
                 SimController a = sims.Add("Xvi48V8"), b = sims.Add("Xvi75V8"), gone = sims.Add("Xvi75V8S");
+                string ipA = a.Ip.ToString(), ipB = b.Ip.ToString();
                 app.Search(3);
-                app.Row(a.Ip.ToString()).NewIPAddress = "10.10.0.201";
-                app.Row(a.Ip.ToString()).Select = true;
-                app.Row(b.Ip.ToString()).NewIPAddress = "10.10.0.202";
-                app.Row(b.Ip.ToString()).Select = true;
+                app.Row(ipA).NewIPAddress = "10.10.0.201";
+                app.Row(ipA).Select = true;
+                app.Row(ipB).NewIPAddress = "10.10.0.202";
+                app.Row(ipB).Select = true;
                 XenaxData lost = app.Row(gone.Ip.ToString());
                 lost.NewIPAddress = "10.10.0.203";
                 lost.Select = true;
@@ -174,8 +176,8 @@ namespace MelraZo.Tests
                 Form error = app.WaitForForm("Error", 60000);
                 error.Invoke(new MethodInvoker(() => error.Close()));
                 AppHost.WaitFor(() => app.Field<bool>("setIPFinish"), "config written", 60000);
-                Assert.Equal(XenaxData.XenaxState.ConfigChange, app.Row(a.Ip.ToString()).State);
-                Assert.Equal(XenaxData.XenaxState.ConfigChange, app.Row(b.Ip.ToString()).State);
+                Assert.Equal(XenaxData.XenaxState.ConfigChange, app.Row(ipA).State);
+                Assert.Equal(XenaxData.XenaxState.ConfigChange, app.Row(ipB).State);
                 Assert.Equal("10.10.0.201", a.Ip.ToString());
                 Assert.Equal("10.10.0.202", b.Ip.ToString());
                 Assert.Equal(XenaxData.XenaxState.Error, lost.State);
