@@ -114,7 +114,7 @@ namespace MelraZo
                             XenaxData.XenaxState.FwUpdate, XenaxData.XenaxState.FwUpdateFinish, XenaxData.XenaxState.ErrorFW);
                 }
             }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is IOException || ex is ArgumentException || ex is UnauthorizedAccessException)
             {
                 showUpdateError(row, ex.Message, startObj.upType == UpdateTypes.Applications ? XenaxData.XenaxState.ErrorAppl : XenaxData.XenaxState.ErrorFW);
                 return false;
