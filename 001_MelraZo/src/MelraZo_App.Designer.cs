@@ -60,9 +60,6 @@ namespace MelraZo
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.ToolTip toolTipNIC;
         private MelraZo.GUI.HamburgerButton hamburgerButtonMainMenu;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Drawing.Size ClientSize;
-        private System.Windows.Forms.Padding Margin;
 
         // the grid's columns, set up by initDataGridView
         private System.Windows.Forms.DataGridViewCheckBoxColumn SelectBox = new System.Windows.Forms.DataGridViewCheckBoxColumn();

@@ -33,8 +33,6 @@ namespace MelraZo
             InitializeComponent();
             initDataGridView();
             addHeaderCheckbox();
-            // Mono keeps the default window size when the client size of a scrolling form is set
-            Size = SizeFromClientSize(ClientSize);
         }
 
         private void XENAX_Ethernet_Installer_Load(object sender, EventArgs e)

@@ -82,10 +82,9 @@ namespace MelraZo.Tests
                 app.Click("btn_Update");
                 Form dialog = app.WaitForForm("Application Selection");
                 app.Ui(() => Run(dialog, "btn_App48_Click"));
-                AppHost.WaitFor(() => app.Row(tcp.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish
-                    && app.Row(http.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish, "both updated", 60000);
-                Assert.Equal(TestData.LegacyLines(), tcp.Application);
-                Assert.Equal(TestData.LegacyLines(), http.Application);
+                // each row finishes once per file: the legacy file, sent last, marks the end
+                AppHost.WaitFor(() => new[] { tcp, http }.All(sim => app.Row(sim.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish
+                    && sim.Application.SequenceEqual(TestData.LegacyLines())), "both updated", 60000);
             }
         }
 
