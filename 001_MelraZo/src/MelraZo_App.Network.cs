@@ -129,11 +129,17 @@ namespace MelraZo
                     {
                         break;
                     }
-                    if (answer.Length < 64 || answer[3] != 0xF7 || !found.Add(from.Address.ToString()))
+                    if (!isAnswerF7(answer) || !found.Add(from.Address.ToString()))
                         continue;
                     addRowFromF7(addRow, from, answer);
                 }
             }
+        }
+
+        /// <summary>Whether a UDP answer is a whole F7 answer to the query.</summary>
+        private static bool isAnswerF7(byte[] answer)
+        {
+            return answer != null && answer.Length >= 64 && answer[3] == 0xF7;
         }
 
         /// <summary>Adds the controller of an F7 answer with the name and mask it reports.</summary>
@@ -167,7 +173,7 @@ namespace MelraZo
                 return;
             }
             byte[] answer = sendUdp(sendCommandF6noReboot, ip);
-            if (answer == null || answer.Length < 64 || answer[3] != 0xF7)
+            if (!isAnswerF7(answer))
             {
                 GUIHelper.ShowError("No controller answered at " + ip + ".");
                 return;
@@ -432,7 +438,7 @@ namespace MelraZo
             foreach (XenaxData row in rows)
             {
                 byte[] answer = sendUdp(sendCommandF6noReboot, row.IpAddress);
-                if (answer != null && answer.Length >= 64 && answer[3] == 0xF7)
+                if (isAnswerF7(answer))
                 {
                     XenaxData.commandAnswerF7 cmdAF7 = new XenaxData.commandAnswerF7(answer);
                     row.CmdAnswerF7 = cmdAF7;
@@ -468,14 +474,7 @@ namespace MelraZo
                 transfer.AlreadyInBootloader = row.State == XenaxData.XenaxState.OnlineBootloader;
                 transfer.UserContext = row;
                 transfer.OnFinished += t => this.BeginInvoke(new MethodInvoker(() => Refresh(new List<XenaxData> { (XenaxData)t.UserContext })));
-                transfer.OnError += (t, error) => this.BeginInvoke(new MethodInvoker(() =>
-                {
-                    XenaxData r = (XenaxData)t.UserContext;
-                    r.State = XenaxData.XenaxState.Error;
-                    updateTableStatus(r);
-                    richTextBoxErrorDetail.Visible = true;
-                    richTextBoxErrorDetail.AppendText(">Error: Reboot of " + r.IpAddress + ": " + error + "\r\n");
-                }));
+                transfer.OnError += (t, error) => showUpdateError((XenaxData)t.UserContext, "Reboot: " + error, XenaxData.XenaxState.Error);
                 row.State = XenaxData.XenaxState.Rebooting;
                 updateTableStatus(row);
                 transfer.Start(null);
