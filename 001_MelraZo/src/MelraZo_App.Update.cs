@@ -121,19 +121,13 @@ namespace MelraZo
             }
         }
 
-        /// <summary>An application file in the format its content has: JSON or legacy lines.</summary>
+        /// <summary>An application file as the lines it holds, in any format; a file without any fails instead of an empty LAPP.</summary>
         private static XenaxApplication loadApplication(string file)
         {
-            string text = File.ReadAllText(file);
-            if (text.TrimStart().StartsWith("{"))
-            {
-                JsonApplication json = new JsonApplication();
-                json.parseData(text);
-                return json;
-            }
-            LegacyApplication legacy = new LegacyApplication();
-            legacy.Load(file);
-            return legacy;
+            XenaxApplication application = new XenaxApplication();
+            if (!application.Load(file))
+                throw new IOException("No application to send in " + file);
+            return application;
         }
 
         /// <summary>Runs one transfer for a row and waits for its end; the row shows state and progress.</summary>

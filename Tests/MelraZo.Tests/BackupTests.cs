@@ -9,6 +9,7 @@ using ControllerSim;
 using TransferXENAXData.Data;
 using TransferXENAXData.Tests;
 using Xunit;
+using XENAX_Ethernet_Installer;
 
 namespace MelraZo.Tests
 {
@@ -55,6 +56,27 @@ namespace MelraZo.Tests
                     XenaxApplication back = new XenaxApplication();
                     Assert.True(back.Load(file));
                     Assert.Equal(json ? expected.Application.SelectMany(l => l.Split('\n')).Where(l => l.Trim('\r') != "").Select(l => l.TrimEnd('\r')) : TestData.LegacyLines(), back.Application);
+                    if (!json)
+                        continue;
+                    // the backup goes back with Update; an empty file fails the row and leaves the controller as it was
+                    string empty = Path.Combine(dir, "empty.json");
+                    File.WriteAllText(empty, "");
+                    foreach (string restore in new[] { empty, file })
+                    {
+                        List<string> before = sim.Application;
+                        app.Click("btn_Update");
+                        Form dialog = app.WaitForForm("Update Selection Xvi48V8");
+                        UpdateTests.Choose(app, dialog, "Application", restore, f => InstallerPersistentSettings.Applikation48 = f);
+                        app.Ui(() => UpdateTests.Run(dialog, "buttonUpdate_Click"));
+                        XenaxData.XenaxState end = restore == file ? XenaxData.XenaxState.ApplDownloadFinish : XenaxData.XenaxState.ErrorAppl;
+                        AppHost.WaitFor(() => app.Row(sim.Ip.ToString()).State == end, "restore " + end);
+                        Assert.Equal(restore == file ? back.Application : before, sim.Application);
+                    }
+                    // and a backup of what it now holds gives the same lines again
+                    string again = Path.Combine(dir, "again.json");
+                    Backup(app, sim, again);
+                    Assert.True(back.Load(again));
+                    Assert.Equal(sim.Application, back.Application);
                 }
             }
         }

@@ -26,10 +26,10 @@ namespace MelraZo.Tests
 
         private static T Get<T>(Form form, string field) => (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
-        private static void Run(Form form, string method) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        internal static void Run(Form form, string method) => form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
         /// <summary>Ticks a row of the update dialog and gives it a file, as its Browse... button does.</summary>
-        private static void Choose(AppHost app, Form dialog, string row, string file, Action<string> remember)
+        internal static void Choose(AppHost app, Form dialog, string row, string file, Action<string> remember)
         {
             app.Ui(() =>
             {
@@ -85,6 +85,27 @@ namespace MelraZo.Tests
                 // each row finishes once per file: the legacy file, sent last, marks the end
                 AppHost.WaitFor(() => new[] { tcp, http }.All(sim => app.Row(sim.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish
                     && sim.Application.SequenceEqual(TestData.LegacyLines())), "both updated", 60000);
+            }
+        }
+
+        [Fact]
+        public void BrowseOnFirstRunOpensTheFileDialog()
+        {
+            using (Controllers sims = new Controllers())
+            using (AppHost app = new AppHost())
+            {
+                SimController tcp = sims.Add("Xvi75V8"), http = sims.Add("Xvi48V8");
+                app.Search(2);
+                app.Row(tcp.Ip.ToString()).Select = true;
+                app.Row(http.Ip.ToString()).Select = true;
+                // nothing saved yet: the setting's default
+                InstallerPersistentSettings.Applications = (string)XENAX_Ethernet_Installer.Properties.Settings.Default.Properties["ApplicationDir"].DefaultValue;
+                app.Click("btn_Update");
+                Form dialog = app.WaitForForm("Application Selection");
+                app.Post(() => Run(dialog, "btn_Browse_Click"));
+                Form open = app.WaitForForm("Open");
+                app.Ui(() => open.Close());
+                app.Ui(() => dialog.Close());
             }
         }
 

@@ -60,7 +60,8 @@ namespace XENAX_Ethernet_Installer.Properties
         [UserScopedSetting, DefaultSettingValue("")]
         public string Applikation36Path { get => (string)this["Applikation36Path"]; set => this["Applikation36Path"] = value; }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        // "n/a" as in the update dialogs: the Application Selection dialog takes its directory name
+        [UserScopedSetting, DefaultSettingValue("n/a")]
         public string ApplicationDir { get => (string)this["ApplicationDir"]; set => this["ApplicationDir"] = value; }
 
         [UserScopedSetting, DefaultSettingValue("3000")]
