@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using TransferXENAXData.Data;
 using Xunit;
 
@@ -59,6 +61,12 @@ namespace TransferXENAXData.Tests
             XenaxApplication back = new XenaxApplication();
             Assert.True(back.Load(app.FileName));
             Assert.Equal(Transfer.Transfer.SplitLines(json), back.Application);
+
+            // a short correction list with no '[' after it ends the table after its last pair
+            JsonApplication shortList = new JsonApplication();
+            string shortJson = Regex.Replace(TestData.ControllerJson(), @"""List"":\[.*?\]\]", @"""List"":[[1,2],[3,4]]").Replace("[2]", "2");
+            Assert.True(Task.Run(() => shortList.parseData(shortJson)).Wait(10000), "parse did not end");
+            Assert.Equal("[[1,2],[3,4]]", Newtonsoft.Json.Linq.JObject.Parse(shortList.JsonString)["correction_table"]["List"].ToString(Newtonsoft.Json.Formatting.None));
         }
     }
 }

@@ -122,6 +122,16 @@ namespace TransferXENAXData.Tests
         }
 
         [Fact]
+        public void ResetWaitsForALinkSlowToOpen()
+        {
+            // the port listens only half a second after Start, so the link opens on a retry
+            sim.Stop();
+            new Thread(() => { Thread.Sleep(500); sim.Start(); }).Start();
+            Assert.Null(Run(TransferFactory.ResetController(endPoint), null));
+            Assert.Contains("RESO", sim.Log);
+        }
+
+        [Fact]
         public void ResetOfBootloaderStartsTheFirmware()
         {
             sim.InBootloader = true;

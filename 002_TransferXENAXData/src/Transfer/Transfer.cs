@@ -16,7 +16,7 @@ namespace TransferXENAXData.Transfer;
 /// <summary>
 /// The context of the state machine: the link to the controller (TCP, serial port or HTTP), the
 /// data and the events. All state callbacks run one after the other on the transfer's own thread;
-/// a timer calls OnTimer of the current state every TimerTickMs.
+/// a timer calls OnTimer of the current state every TimerTickMs, once its OnStateEnter has run.
 /// </summary>
 internal abstract class Transfer : ITransfer
 {
@@ -46,6 +46,8 @@ internal abstract class Transfer : ITransfer
     internal object Data { get; private set; }
 
     private ITransferState state;
+    /// <summary>The state whose OnStateEnter has run (or the start state): only it gets OnTimer.</summary>
+    private ITransferState entered;
     private readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
     private Timer timer;
     private int timerQueued;
@@ -103,10 +105,11 @@ internal abstract class Transfer : ITransfer
     public void Start(object data)
     {
         Data = data;
+        entered = state;
         timer = new Timer(_ =>
         {
             if (Interlocked.Exchange(ref timerQueued, 1) == 0)
-                Post(() => { timerQueued = 0; state.OnTimer(); });
+                Post(() => { timerQueued = 0; if (state == entered) state.OnTimer(); });
         }, null, TimerTickMs, TimerTickMs);
         state.OnStart();
     }
@@ -127,7 +130,7 @@ internal abstract class Transfer : ITransfer
             return;
         state = newState;
         state.Context = this;
-        Post(() => { if (state == newState) newState.OnStateEnter(); });
+        Post(() => { if (state == newState) { entered = newState; newState.OnStateEnter(); } });
     }
 
     private void Post(Action action)

@@ -20,9 +20,7 @@ namespace TransferXENAXData.Data.JsonProgramClasses
             // Skips "\"List\"" plus 2 characters, landing after `: ` so the outer '[' of the list
             // is next.
             data = data.Substring(data.IndexOf("\"List\"") + 8, data.Length - data.IndexOf("\"List\"") - 8);// remove already processed part
-            // The loop runs while i <= 50, and the second condition can only make it run longer;
-            // no check stops it when no '[' is left.
-            for (int i = 0; i <= 50 || data.IndexOf("[") == -1; i++)                           //check for bounds or if we are at the last atom
+            for (int i = 0; i <= 50 && data.IndexOf("[") != -1; i++)                           //check for bounds or if we are at the last atom
             {
                 data = data.Substring(data.IndexOf("[") + 1, data.Length - data.IndexOf("[") - 1);      // remove part already processed
                 CorrectionList.Add(new List<int>());                                        // add list for data pair
