@@ -79,33 +79,17 @@ namespace MelraZo.Tests
                 app.Row(tcp.Ip.ToString()).Select = true;
                 app.Row(http.Ip.ToString()).Select = true;
                 InstallerPersistentSettings.UpdateApplications = new List<string> { json, legacy };
-                app.Click("btn_Update");
-                Form dialog = app.WaitForForm("Application Selection");
-                app.Ui(() => Run(dialog, "btn_App48_Click"));
-                // each row finishes once per file: the legacy file, sent last, marks the end
-                AppHost.WaitFor(() => new[] { tcp, http }.All(sim => app.Row(sim.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish
-                    && sim.Application.SequenceEqual(TestData.LegacyLines())), "both updated", 60000);
-            }
-        }
-
-        [Fact]
-        public void BrowseOnFirstRunOpensTheFileDialog()
-        {
-            using (Controllers sims = new Controllers())
-            using (AppHost app = new AppHost())
-            {
-                SimController tcp = sims.Add("Xvi75V8"), http = sims.Add("Xvi48V8");
-                app.Search(2);
-                app.Row(tcp.Ip.ToString()).Select = true;
-                app.Row(http.Ip.ToString()).Select = true;
-                // nothing saved yet: the setting's default
+                // nothing saved yet: Browse... opens the file dialog with the setting's default
                 InstallerPersistentSettings.Applications = (string)XENAX_Ethernet_Installer.Properties.Settings.Default.Properties["ApplicationDir"].DefaultValue;
                 app.Click("btn_Update");
                 Form dialog = app.WaitForForm("Application Selection");
                 app.Post(() => Run(dialog, "btn_Browse_Click"));
                 Form open = app.WaitForForm("Open");
                 app.Ui(() => open.Close());
-                app.Ui(() => dialog.Close());
+                app.Ui(() => Run(dialog, "btn_App48_Click"));
+                // each row finishes once per file: the legacy file, sent last, marks the end
+                AppHost.WaitFor(() => new[] { tcp, http }.All(sim => app.Row(sim.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish
+                    && sim.Application.SequenceEqual(TestData.LegacyLines())), "both updated", 60000);
             }
         }
 
