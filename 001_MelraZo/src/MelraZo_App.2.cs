@@ -378,6 +378,12 @@ namespace MelraZo
                     e.Node.EndEdit(cancel: false);
                     treeView.LabelEdit = false;
                 }
+                else
+                {
+                    // An emptied label keeps the old text, like an edit left without a change.
+                    e.CancelEdit = true;
+                    treeView.LabelEdit = false;
+                }
             }
         }
     }

@@ -134,6 +134,7 @@ namespace MelraZo
             {
                 Configure_Ethernet_Installer f = new Configure_Ethernet_Installer();
                 f.ShowDialog();
+                f.Dispose();
                 // Timeouts are reloaded after the dialog closes so new configuration values take
                 // effect without a restart.
                 setTimeouts();
@@ -142,6 +143,7 @@ namespace MelraZo
             {
                 About_Form f = new About_Form();
                 f.ShowDialog();
+                f.Dispose();
             }
 
         }

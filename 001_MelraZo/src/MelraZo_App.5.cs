@@ -46,6 +46,7 @@ namespace MelraZo
             public AutoResetEvent transFinishEv;
             public XENAX_Ethernet_Installer.UpdateTypes upType;
             public bool lastUpdate;
+            public long streamLength;
 
         }
 

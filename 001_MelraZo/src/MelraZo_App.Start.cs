@@ -23,7 +23,6 @@ namespace MelraZo
         private bool blockRowEnter;
         private bool searchFinish;
         private bool setIPFinish;
-        private long wmUpdateStreamLength;
         private int searchTimeout;
         private int udpTimeout;
         private int tcpTimeout;

@@ -176,9 +176,8 @@ namespace MelraZo
             progressBar.Style = ProgressBarStyle.Continuous;
             activateViewElement();
             this.Cursor = Cursors.Default;
-            // Only the rows currently displayed are visited, from last to first; selected rows
-            // outside the visible area stay selected.
-            int j = dataGridView.DisplayedRowCount(false);
+            // Every row is visited, from last to first, whether displayed or not.
+            int j = dataGridView.RowCount;
             j--;
             for (; j >= 0; j--)
             {
@@ -345,6 +344,7 @@ namespace MelraZo
                  {
                      localRow.State = XenaxData.XenaxState.Error;
                      dataGridView.Invoke(updateTableStatusDelegate, new object[] { localRow });
+                     udpClient.Close();
                      if (e is SocketException)
                      {
                          SocketException ex = e as SocketException;
@@ -359,10 +359,10 @@ namespace MelraZo
                              GUIHelper.ShowError(ex.Message);
                          }
                          // On an error the method returns here, so the ping and F7 check below are
-                         // skipped and the UDP client is not closed on this path.
+                         // skipped; the UDP client is closed above.
                          return;
                      }
-                     else if (e is WrongCommandException)
+                     else
                      {
                          this.Invoke((System.Windows.Forms.MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Error: \"" + e.Message + "\" from IP: " + localRow.IpAddress + "\r\n")));
                          return;
@@ -383,13 +383,13 @@ namespace MelraZo
             }
             //ping to check whether communication is running
             countPing = 0;
-            // Pings the address at least once and up to 21 times; countPing reaches 21 only on
-            // failure, although a success on the 20th try also counts as unreachable.
+            // Pings the address at least once and up to 20 times; countPing reaches 21 only on
+            // failure.
             do
             {
                 countPing++;
             } while (countPing <= 20 && !localRow.TryPing(addr));
-            if (countPing >= 20)
+            if (countPing > 20)
             {
                 localRow.State = XenaxData.XenaxState.NotReachable;
                 // countPing is reset so that the finally block does not overwrite NotReachable
@@ -465,13 +465,13 @@ namespace MelraZo
                 tftpTransfer.OnFinished += new TftpEventHandler(tftp_transfer_OnFinshed);
                 tftpTransfer.OnError += new TftpErrorHandler(tftp_transfer_OnError);
                 tftpTransfer.TransferMode = TftpTransferMode.octet;
+                // Each upload keeps its own length, so parallel uploads of different sizes report
+                // progress against their own package.
+                threadData.streamLength = streamWEB.Length;
                 tftpTransfer.UserContext = threadData;
                 threadData.row.State = XenaxData.XenaxState.WmUpdate;
                 threadData.row.Progress = 0;
                 dataGridView.Invoke(updateTableStatusDelegate, new object[] { threadData.row });
-                // A single shared field holds the length, so parallel uploads of different sizes
-                // report progress against the last one set.
-                wmUpdateStreamLength = streamWEB.Length;
                 tftpTransfer.Start(streamWEB);
                 // Blocks this thread until OnFinished or OnError sets the event; if neither fires,
                 // it waits forever.
@@ -516,8 +516,10 @@ namespace MelraZo
                 }
                 else
                 {
-                    // A mismatch resets the counter without checking this byte as a new first 'C',
-                    // so a run like "CCoB1" is not found.
+                    // A mismatch after a partial match reads this byte again as a possible first
+                    // 'C', so a run like "CCoB1" is found.
+                    if (counter > 0)
+                        lxiFile.Seek(-1, SeekOrigin.Current);
                     counter = 0;
                 }
             } while (lxiFile.Position < lxiFile.Length);
@@ -530,7 +532,7 @@ namespace MelraZo
             loadDataStartObj tempObj = (loadDataStartObj)transfer.UserContext;
             // Progress in percent; for example 5120 of 20480 bytes gives 25. The multiplication is
             // done in long before dividing.
-            tempObj.row.Progress = (int)((progress.TransferredBytes * 100) / wmUpdateStreamLength);
+            tempObj.row.Progress = (int)((progress.TransferredBytes * 100) / tempObj.streamLength);
         }
 
         private void tftp_transfer_OnError(ITftpTransfer transfer, TftpTransferError error)

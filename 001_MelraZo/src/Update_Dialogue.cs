@@ -361,8 +361,9 @@ namespace MelraZo
     private void buttonUpdate_Click(object sender, EventArgs e)
     {
       // The checks run in a fixed order, and the first missing file shows a warning and returns
-      // with the dialog still open. Flags set by earlier checks in the same click stay set in
-      // Updates.
+      // with the dialog still open. Each click starts from no flags, so a row unchecked after a
+      // failed click is not sent.
+      Updates = UpdateTypes.None;
       if (checkBoxFirmware.Checked)
       {
         if (File.Exists(textBoxFirmware.Text))

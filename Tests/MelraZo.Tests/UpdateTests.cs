@@ -138,6 +138,23 @@ namespace MelraZo.Tests
                 Assert.True(app.Ui(() => dialog.Visible));
                 app.Ui(() => dialog.Close());
                 Assert.Equal(XenaxData.XenaxState.Online, app.Row(sim.Ip.ToString()).State);
+
+                // a row that passed a click failed by a later row, then unchecked, is not sent
+                string firmware = TempFile("fw.mot", "S9030000FC");
+                string application = TempFile("app.txt", string.Join("\r\n", TestData.LegacyLines()));
+                app.Click("btn_Update");
+                dialog = app.WaitForForm("Update Selection Xvi48V8");
+                Choose(app, dialog, "Firmware", firmware, f => InstallerPersistentSettings.FirmwareXvi48 = f);
+                Choose(app, dialog, "Application", "/no/such/app.txt", f => InstallerPersistentSettings.Applikation48 = f);
+                app.Post(() => Run(dialog, "buttonUpdate_Click"));
+                warning = app.WaitForForm("Warning");
+                app.Ui(() => warning.Close());
+                app.Ui(() => Get<CheckBox>(dialog, "checkBoxFirmware").Checked = false);
+                Choose(app, dialog, "Application", application, f => InstallerPersistentSettings.Applikation48 = f);
+                app.Ui(() => Run(dialog, "buttonUpdate_Click"));
+                Assert.Equal(UpdateTypes.Applications, ((IController_Update)dialog).Updates);
+                AppHost.WaitFor(() => app.Row(sim.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish, "application sent", 30000);
+                Assert.False(sim.Images.ContainsKey("FW"));
             }
         }
     }
