@@ -205,8 +205,7 @@ namespace MelraZo
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     app.FileName = dialog.FileName;
-                    app.Save();
-                    row.State = XenaxData.XenaxState.ApplBackupSaved;
+                    row.State = app.Save() ? XenaxData.XenaxState.ApplBackupSaved : XenaxData.XenaxState.ApplBackupNSaved;
                 }
                 else
                 {

@@ -23,10 +23,14 @@ namespace TransferXENAXData.Tests
             Assert.Equal(string.Join("\n", TestData.LegacyLines()) + "\n", app.ToString());
 
             app.FileName = Path.Combine(dir, "copy.txt");
-            app.Save();
+            Assert.True(app.Save());
             XenaxApplication back = new XenaxApplication();
             Assert.True(back.Load(app.FileName));
             Assert.Equal(TestData.LegacyLines(), back.Application);
+
+            // a place that can't hold the file (below a file) is reported, not taken as saved
+            app.FileName = Path.Combine(file, "copy.txt");
+            Assert.False(app.Save());
         }
 
         [Fact]

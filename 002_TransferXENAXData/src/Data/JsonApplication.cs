@@ -515,8 +515,11 @@ namespace TransferXENAXData.Data
             // progmapping
             WriteInteger("progmapping", progmapping);
 
-            // startup 
-            jsonStringBuilder.Append($"{setupHomeMotionData}" + ",\r\n");
+            // startup, left out like the blocks above when the device sent none
+            if (!string.IsNullOrEmpty(setupHomeMotionData) && setupHomeMotionData.ToLower() != "null")
+            {
+                jsonStringBuilder.Append($"{setupHomeMotionData}" + ",\r\n");
+            }
 
             // Start of Input Function List
             if (inputFunctionList.Count > 0)

@@ -25,14 +25,16 @@ namespace TransferXENAXData.Data
         /// <summary>
         /// Saves the present data using Application to the FileName destination
         /// </summary>
-        public virtual void Save()
+        /// <returns>True if the file was written, false if it could not be or there is no data</returns>
+        public virtual bool Save()
         {
             // write lines legacy format instead of writing as whole string
             if (Application != null)
             {
-                // Nothing is written while Application is null.
-                CreateFileWriteLines(FileName);
+                return CreateFileWriteLines(FileName);
             }
+            // Nothing is written while Application is null.
+            return false;
         }
 
         /// <summary>

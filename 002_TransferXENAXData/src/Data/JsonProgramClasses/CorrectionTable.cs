@@ -17,8 +17,8 @@ namespace TransferXENAXData.Data.JsonProgramClasses
             PointDist = JsonApplication.GetIntAfterKey(data, "\"PointDist\"");
             Status = JsonApplication.GetIntAfterKey(data, "\"Status\"");
 
-            // Skips "\"List\"" plus 2 characters, landing after `: ` so the outer '[' of the list
-            // is next.
+            // Skips "\"List\"" plus 2 characters, `:[` in the device's compact layout, so the
+            // first pair's '[' is next.
             data = data.Substring(data.IndexOf("\"List\"") + 8, data.Length - data.IndexOf("\"List\"") - 8);// remove already processed part
             for (int i = 0; i <= 50 && data.IndexOf("[") != -1; i++)                           //check for bounds or if we are at the last atom
             {
