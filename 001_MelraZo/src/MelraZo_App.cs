@@ -426,7 +426,7 @@ namespace MelraZo
                     GUIHelper.ShowError(exept.Message);
                 }
             }
-            catch (WrongCommandException e)
+            catch (Exception e)
             {
                 localRow.State = XenaxData.XenaxState.Error;
                 countPing = 0;
