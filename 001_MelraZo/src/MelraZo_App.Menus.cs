@@ -150,14 +150,5 @@ namespace MelraZo
         private void treeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }
