@@ -70,9 +70,9 @@ namespace MelraZo
             this.thisToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
             this.highlightedToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
             this.allToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.sameTypeToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.allButThisToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.allButSelectedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.sameTypeToolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
+            this.sameTypeToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
             this.panelDataGridView = new System.Windows.Forms.Panel();
             this.pictureBoxLogo = new System.Windows.Forms.PictureBox();
             this.contextMenuStripMain = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -460,7 +460,7 @@ namespace MelraZo
             this.allButSelectedToolStripMenuItem1.Name = "allButSelectedToolStripMenuItem1";
             this.allButSelectedToolStripMenuItem1.Size = new System.Drawing.Size(156, 22);
             this.allButSelectedToolStripMenuItem1.Text = "All But Selected";
-            this.allButSelectedToolStripMenuItem1.Click += new System.EventHandler(this.allButSelectedToolStripMenuItem1_Click);
+            this.allButSelectedToolStripMenuItem1.Click += new System.EventHandler(this.allButSelectedToolStripMenuItem_Click);
             // 
             // sameTypeToolStripMenuItem1
             // 
@@ -522,9 +522,9 @@ namespace MelraZo
             this.thisToolStripMenuItem3,
             this.highlightedToolStripMenuItem3,
             this.allToolStripMenuItem3,
-            this.sameTypeToolStripMenuItem3,
+            this.allButThisToolStripMenuItem1,
             this.allButSelectedToolStripMenuItem,
-            this.sameTypeToolStripMenuItem4});
+            this.sameTypeToolStripMenuItem3});
             this.selectToolStripMenuItem.Name = "selectToolStripMenuItem";
             this.selectToolStripMenuItem.Size = new System.Drawing.Size(117, 22);
             this.selectToolStripMenuItem.Text = "Select";
@@ -550,26 +550,26 @@ namespace MelraZo
             this.allToolStripMenuItem3.Text = "All";
             this.allToolStripMenuItem3.Click += new System.EventHandler(this.allToolStripMenuItem_Click);
             // 
-            // sameTypeToolStripMenuItem3
+            // allButThisToolStripMenuItem1
             // 
-            this.sameTypeToolStripMenuItem3.Name = "sameTypeToolStripMenuItem3";
-            this.sameTypeToolStripMenuItem3.Size = new System.Drawing.Size(156, 22);
-            this.sameTypeToolStripMenuItem3.Text = "All But This";
-            this.sameTypeToolStripMenuItem3.Click += new System.EventHandler(this.allButThisToolStripMenuItem_Click);
+            this.allButThisToolStripMenuItem1.Name = "allButThisToolStripMenuItem1";
+            this.allButThisToolStripMenuItem1.Size = new System.Drawing.Size(156, 22);
+            this.allButThisToolStripMenuItem1.Text = "All But This";
+            this.allButThisToolStripMenuItem1.Click += new System.EventHandler(this.allButThisToolStripMenuItem_Click);
             // 
             // allButSelectedToolStripMenuItem
             // 
             this.allButSelectedToolStripMenuItem.Name = "allButSelectedToolStripMenuItem";
             this.allButSelectedToolStripMenuItem.Size = new System.Drawing.Size(156, 22);
             this.allButSelectedToolStripMenuItem.Text = "All But Selected";
-            this.allButSelectedToolStripMenuItem.Click += new System.EventHandler(this.allButSelectedToolStripMenuItem1_Click);
+            this.allButSelectedToolStripMenuItem.Click += new System.EventHandler(this.allButSelectedToolStripMenuItem_Click);
             // 
-            // sameTypeToolStripMenuItem4
+            // sameTypeToolStripMenuItem3
             // 
-            this.sameTypeToolStripMenuItem4.Name = "sameTypeToolStripMenuItem4";
-            this.sameTypeToolStripMenuItem4.Size = new System.Drawing.Size(156, 22);
-            this.sameTypeToolStripMenuItem4.Text = "Same Type";
-            this.sameTypeToolStripMenuItem4.Click += new System.EventHandler(this.sameTypeToolStripMenuItem_Click);
+            this.sameTypeToolStripMenuItem3.Name = "sameTypeToolStripMenuItem3";
+            this.sameTypeToolStripMenuItem3.Size = new System.Drawing.Size(156, 22);
+            this.sameTypeToolStripMenuItem3.Text = "Same Type";
+            this.sameTypeToolStripMenuItem3.Click += new System.EventHandler(this.sameTypeToolStripMenuItem_Click);
             // 
             // panelDataGridView
             // 
@@ -628,7 +628,7 @@ namespace MelraZo
             this.hamburgerButtonMainMenu.Name = "hamburgerButtonMainMenu";
             this.hamburgerButtonMainMenu.Size = new System.Drawing.Size(23, 22);
             this.hamburgerButtonMainMenu.TabIndex = 20;
-            this.hamburgerButtonMainMenu.Click += new System.EventHandler(this.hamburgerButton1_Click);
+            this.hamburgerButtonMainMenu.Click += new System.EventHandler(this.hamburgerButtonMainMenu_Click);
             // 
             // MelraZo_App
             // 
@@ -717,9 +717,9 @@ namespace MelraZo
         private System.Windows.Forms.ToolStripMenuItem thisToolStripMenuItem3;
         private System.Windows.Forms.ToolStripMenuItem highlightedToolStripMenuItem3;
         private System.Windows.Forms.ToolStripMenuItem allToolStripMenuItem3;
-        private System.Windows.Forms.ToolStripMenuItem sameTypeToolStripMenuItem3;
+        private System.Windows.Forms.ToolStripMenuItem allButThisToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem allButSelectedToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem sameTypeToolStripMenuItem4;
+        private System.Windows.Forms.ToolStripMenuItem sameTypeToolStripMenuItem3;
         private System.Windows.Forms.Panel panelDataGridView;
         private System.Windows.Forms.PictureBox pictureBoxLogo;
         private System.Windows.Forms.ContextMenuStrip contextMenuStripMain;

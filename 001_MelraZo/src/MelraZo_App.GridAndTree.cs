@@ -252,7 +252,7 @@ namespace MelraZo
         private void addHeaderCheckbox()
         {
             headerCheckBox = new CheckBox();
-            headerCheckBox.Size = new Size(MAXNOFUPDATES, MAXNOFUPDATES);
+            headerCheckBox.Size = new Size(HEADER_CHECKBOX_SIZE, HEADER_CHECKBOX_SIZE);
             headerCheckBox.BackColor = SystemColors.Control;
             // The checkbox stays hidden until setLocationHeaderCheckbox has placed it.
             headerCheckBox.Visible = false;

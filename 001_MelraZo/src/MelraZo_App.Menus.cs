@@ -94,7 +94,7 @@ namespace MelraZo
             dataGridView.Sort(this.IpAddress, ListSortDirection.Ascending);
             blockRowEnter = oldBlockRow;
         }
-        private void allButSelectedToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void allButSelectedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             bool oldBlockRow = blockRowEnter;
             blockRowEnter = true;  // stop calling back on dataGridView.RowEnter
@@ -118,7 +118,7 @@ namespace MelraZo
         private void dataGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
         }
-        private void hamburgerButton1_Click(object sender, EventArgs e)
+        private void hamburgerButtonMainMenu_Click(object sender, EventArgs e)
         {
             // The menu opens at the cursor rather than at the button, and only while the button is
             // enabled.

@@ -12,7 +12,7 @@ namespace MelraZo
         /// <summary>UDP port of the controllers' configuration commands.</summary>
         private const int UDP_CONFIG_SOCKET = 30718;
         /// <summary>Size of the grid's header check box.</summary>
-        private const int MAXNOFUPDATES = 15;
+        private const int HEADER_CHECKBOX_SIZE = 15;
 
         private SortableBindingList<XenaxData> listXenax = new SortableBindingList<XenaxData>();
         private BindingSource dataGridSource;

@@ -462,7 +462,7 @@ namespace MelraZo
             {
                 // Set events
                 tftpTransfer.OnProgress += new TftpProgressHandler(tftp_transfer_OnProgress);
-                tftpTransfer.OnFinished += new TftpEventHandler(tftp_transfer_OnFinshed);
+                tftpTransfer.OnFinished += new TftpEventHandler(tftp_transfer_OnFinished);
                 tftpTransfer.OnError += new TftpErrorHandler(tftp_transfer_OnError);
                 tftpTransfer.TransferMode = TftpTransferMode.octet;
                 // Each upload keeps its own length, so parallel uploads of different sizes report
@@ -545,7 +545,7 @@ namespace MelraZo
             // thread's final table update.
             startObj.transFinishEv.Set();
         }
-        private void tftp_transfer_OnFinshed(ITftpTransfer transfer)
+        private void tftp_transfer_OnFinished(ITftpTransfer transfer)
         {
             loadDataStartObj startObj = (loadDataStartObj)transfer.UserContext;
             startObj.row.State = XenaxData.XenaxState.WebMotionUpdateFinish;

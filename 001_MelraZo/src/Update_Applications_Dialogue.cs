@@ -18,7 +18,7 @@ namespace MelraZo
         private System.Windows.Forms.TextBox textBox_App;
         private System.Windows.Forms.Button btn_B_App;
         private System.Windows.Forms.GroupBox groupBox_updateApp;
-        private System.Windows.Forms.Button btn_App48;
+        private System.Windows.Forms.Button btn_UpdateApp;
         private System.Windows.Forms.Label labelAppWarning;
 
         public Update_Applications_Dialogue()
@@ -66,7 +66,7 @@ namespace MelraZo
             XENAX_Ethernet_Installer.Properties.Settings.Default.Save();
         }
 
-        private void btn_App48_Click(object sender, EventArgs e)
+        private void btn_UpdateApp_Click(object sender, EventArgs e)
         {
             // Passes if the stored path is an existing directory or a file list was chosen in this
             // session; a single-file path fails Directory.Exists unless a list is also set.
@@ -116,7 +116,7 @@ namespace MelraZo
             this.textBox_App = new System.Windows.Forms.TextBox();
             this.btn_B_App = new System.Windows.Forms.Button();
             this.groupBox_updateApp = new System.Windows.Forms.GroupBox();
-            this.btn_App48 = new System.Windows.Forms.Button();
+            this.btn_UpdateApp = new System.Windows.Forms.Button();
             this.labelAppWarning = new System.Windows.Forms.Label();
             this.groupBox_updateApp.SuspendLayout();
             this.SuspendLayout();
@@ -154,16 +154,16 @@ namespace MelraZo
             this.groupBox_updateApp.TabStop = false;
             this.groupBox_updateApp.Text = "path to applications";
             // 
-            // btn_App48
+            // btn_UpdateApp
             // 
-            this.btn_App48.ForeColor = System.Drawing.Color.Black;
-            this.btn_App48.Location = new System.Drawing.Point(308, 72);
-            this.btn_App48.Name = "btn_App48";
-            this.btn_App48.Size = new System.Drawing.Size(98, 23);
-            this.btn_App48.TabIndex = 20;
-            this.btn_App48.Text = "Update";
-            this.btn_App48.UseVisualStyleBackColor = true;
-            this.btn_App48.Click += new System.EventHandler(this.btn_App48_Click);
+            this.btn_UpdateApp.ForeColor = System.Drawing.Color.Black;
+            this.btn_UpdateApp.Location = new System.Drawing.Point(308, 72);
+            this.btn_UpdateApp.Name = "btn_UpdateApp";
+            this.btn_UpdateApp.Size = new System.Drawing.Size(98, 23);
+            this.btn_UpdateApp.TabIndex = 20;
+            this.btn_UpdateApp.Text = "Update";
+            this.btn_UpdateApp.UseVisualStyleBackColor = true;
+            this.btn_UpdateApp.Click += new System.EventHandler(this.btn_UpdateApp_Click);
             // 
             // labelAppWarning
             // 
@@ -182,7 +182,7 @@ namespace MelraZo
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(45)))), ((int)(((byte)(45)))), ((int)(((byte)(45)))));
             this.ClientSize = new System.Drawing.Size(419, 103);
             this.Controls.Add(this.labelAppWarning);
-            this.Controls.Add(this.btn_App48);
+            this.Controls.Add(this.btn_UpdateApp);
             this.Controls.Add(this.groupBox_updateApp);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -213,7 +213,7 @@ namespace MelraZo.Tests
                 SimController a = sims.Add("Xvi48V8"), b = sims.Add("Xvi75V8"), c = sims.Add("Xvi75V8");
                 app.Search(3);
                 app.Ui(() => app.Form.GetType().GetField("rowUnderMouse", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(app.Form, app.Row(a.Ip.ToString())));
-                app.Ui(() => app.Field<ToolStripMenuItem>("sameTypeToolStripMenuItem3").PerformClick());       // Select, All But This
+                app.Ui(() => app.Field<ToolStripMenuItem>("allButThisToolStripMenuItem1").PerformClick());       // Select, All But This
                 Assert.False(app.Row(a.Ip.ToString()).Select);
                 Assert.True(app.Row(b.Ip.ToString()).Select && app.Row(c.Ip.ToString()).Select);
 

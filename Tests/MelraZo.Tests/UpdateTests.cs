@@ -86,7 +86,7 @@ namespace MelraZo.Tests
                 app.Post(() => Run(dialog, "btn_Browse_Click"));
                 Form open = app.WaitForForm("Open");
                 app.Ui(() => open.Close());
-                app.Ui(() => Run(dialog, "btn_App48_Click"));
+                app.Ui(() => Run(dialog, "btn_UpdateApp_Click"));
                 // each row finishes once per file: the legacy file, sent last, marks the end
                 AppHost.WaitFor(() => new[] { tcp, http }.All(sim => app.Row(sim.Ip.ToString()).State == XenaxData.XenaxState.ApplDownloadFinish
                     && sim.Application.SequenceEqual(TestData.LegacyLines())), "both updated", 60000);
