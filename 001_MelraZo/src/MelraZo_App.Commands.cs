@@ -6,25 +6,25 @@ namespace MelraZo
 
     public partial class MelraZo_App : Form
     {
-        private static readonly System.Byte[] sendCommand03 = new byte[] { 0, 0, 0, 0x03 };
+        private static readonly byte[] sendCommand03 = new byte[] { 0, 0, 0, 0x03 };
         /// <summary>
         /// The second byte is 1 in every noReboot variant and 0 in the others.
         /// </summary>
-        private static readonly System.Byte[] sendCommandF2noReboot = new byte[] { 0, 1, 0, 0xf2 };
-        private static readonly System.Byte[] sendCommandF6noReboot = new byte[] { 0, 1, 0, 0xf6 };
-        private static readonly System.Byte[] sendCommandF8noReboot = new byte[] { 0, 1, 0, 0xf8 };
-        private static readonly System.Byte[] sendCommandFC = new byte[] { 0, 0, 0, 0xfc };
-        private static readonly System.Byte[] sendCommandFCnoReboot = new byte[] { 0, 1, 0, 0xfc };
-        private static readonly System.Byte[] sendCommandFD = new byte[] { 0, 0, 0, 0xfd };
-        private static readonly System.Byte[] sendCommandFDnoReboot = new byte[] { 0, 1, 0, 0xfd };
-        private static readonly System.Byte[] sendCommandFA = new byte[] { 0, 0, 0, 0xfa };
-        private static readonly System.Byte[] sendCommandE2 = new byte[] { 0, 0, 0, 0xe2 };
-        private static readonly System.Byte[] sendCommandC2noReboot = new byte[] { 0, 1, 0, 0xc2 };
-        private static readonly System.Byte[] sendCommand80noReboot = new byte[] { 0, 1, 0, 0x80 };
+        private static readonly byte[] sendCommandF2noReboot = new byte[] { 0, 1, 0, 0xf2 };
+        private static readonly byte[] sendCommandF6noReboot = new byte[] { 0, 1, 0, 0xf6 };
+        private static readonly byte[] sendCommandF8noReboot = new byte[] { 0, 1, 0, 0xf8 };
+        private static readonly byte[] sendCommandFC = new byte[] { 0, 0, 0, 0xfc };
+        private static readonly byte[] sendCommandFCnoReboot = new byte[] { 0, 1, 0, 0xfc };
+        private static readonly byte[] sendCommandFD = new byte[] { 0, 0, 0, 0xfd };
+        private static readonly byte[] sendCommandFDnoReboot = new byte[] { 0, 1, 0, 0xfd };
+        private static readonly byte[] sendCommandFA = new byte[] { 0, 0, 0, 0xfa };
+        private static readonly byte[] sendCommandE2 = new byte[] { 0, 0, 0, 0xe2 };
+        private static readonly byte[] sendCommandC2noReboot = new byte[] { 0, 1, 0, 0xc2 };
+        private static readonly byte[] sendCommand80noReboot = new byte[] { 0, 1, 0, 0x80 };
         /// <summary>
         /// ASCII text sent as a command, not a code like those above.
         /// </summary>
-        private static readonly System.Byte[] cmdIPSetup = new byte[] { 0x49, 0x50, 0x2d, 0x53, 0x45, 0x54, 0x55, 0x50 };
+        private static readonly byte[] cmdIPSetup = new byte[] { 0x49, 0x50, 0x2d, 0x53, 0x45, 0x54, 0x55, 0x50 };
 
         /// <summary>
         /// Per-row state handed to a transfer; transFinishEv signals when it completes.

@@ -1,11 +1,6 @@
 using MelraZo.GUI;
 using System.ComponentModel;
-using System.Media;
-using System.Windows.Forms.VisualStyles;
 using XENAX_Ethernet_Installer;
-using Configuration = System.Configuration.Configuration;
-using ConfigurationManager = System.Configuration.ConfigurationManager;
-using Timer = System.Windows.Forms.Timer;
 
 
 namespace MelraZo
@@ -18,12 +13,11 @@ namespace MelraZo
             // called while blockRowEnter is already set leaves it set for its caller.
             bool oldBlockRow = blockRowEnter;
             blockRowEnter = true;  // stop calling back on dataGridView.RowEnter
-            List<XenaxData> rows = new List<XenaxData>();
-            rows = listXenax.Where(row => row != rowUnderMouse).ToList();
+            List<XenaxData> rows = listXenax.Where(row => row != rowUnderMouse).ToList();
             // The submenu item only names the row group; the parent item's text (Refresh, Remove,
             // Reboot, Select) picks the action, so these strings must match the menu captions
             // exactly.
-            string s = ((ToolStripMenuItem)(sender as ToolStripMenuItem)).OwnerItem.Text;
+            string s = ((ToolStripMenuItem)sender).OwnerItem.Text;
             // Actions not listed here fall through with no effect, so only Remove and Select act
             // on the rows other than the one under the mouse.
             switch (s)
@@ -45,11 +39,10 @@ namespace MelraZo
         {
             bool oldBlockRow = blockRowEnter;
             blockRowEnter = true;  // stop calling back on dataGridView.RowEnter
-            List<XenaxData> rows = new List<XenaxData>();
             // The list is built before the action runs, so Remove works on a copy and does not
             // change listXenax while it is being enumerated.
-            rows = listXenax.Where(row => row.Select).ToList();
-            string s = ((ToolStripMenuItem)(sender as ToolStripMenuItem)).OwnerItem.Text;
+            List<XenaxData> rows = listXenax.Where(row => row.Select).ToList();
+            string s = ((ToolStripMenuItem)sender).OwnerItem.Text;
             switch (s)
             {
                 case "Refresh":
@@ -70,11 +63,10 @@ namespace MelraZo
         {
             bool oldBlockRow = blockRowEnter;
             blockRowEnter = true;  // stop calling back on dataGridView.RowEnter
-            List<XenaxData> rows = new List<XenaxData>();
             // rowUnderMouse is read here without a check, so this expects the menu to have been
             // opened over a row.
-            rows = listXenax.Where(row => row.Type == rowUnderMouse.Type).ToList();
-            string s = ((ToolStripMenuItem)(sender as ToolStripMenuItem)).OwnerItem.Text;
+            List<XenaxData> rows = listXenax.Where(row => row.Type == rowUnderMouse.Type).ToList();
+            string s = ((ToolStripMenuItem)sender).OwnerItem.Text;
             switch (s)
             {
                 case "Refresh":
@@ -98,10 +90,9 @@ namespace MelraZo
         {
             bool oldBlockRow = blockRowEnter;
             blockRowEnter = true;  // stop calling back on dataGridView.RowEnter
-            List<XenaxData> rows = new List<XenaxData>();
             // Unselected rows have no Refresh or Reboot case below; only Remove and Select apply.
-            rows = listXenax.Where(row => row.Select == false).ToList();
-            string s = ((ToolStripMenuItem)(sender as ToolStripMenuItem)).OwnerItem.Text;
+            List<XenaxData> rows = listXenax.Where(row => row.Select == false).ToList();
+            string s = ((ToolStripMenuItem)sender).OwnerItem.Text;
             switch (s)
             {
                 case "Remove":
@@ -129,7 +120,7 @@ namespace MelraZo
         }
         private void ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string clicked = ((ToolStripMenuItem)(sender as ToolStripMenuItem)).Text;
+            string clicked = ((ToolStripMenuItem)sender).Text;
             if (clicked == "Configure...")
             {
                 Configure_Ethernet_Installer f = new Configure_Ethernet_Installer();

@@ -16,9 +16,7 @@ using System.Collections.Generic;
 using XENAX_Ethernet_Installer;
 using Tftp.Net;
 using System.Collections;
-using static System.Net.Mime.MediaTypeNames;
 using TransferXENAXData;
-using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 
 namespace MelraZo
 {
@@ -196,7 +194,6 @@ namespace MelraZo
         /// <param name="row">object from SortableList representing the selected device</param>
         private void setNewIP(Object row)
         {
-            Ping ping = new Ping();
             UdpClient udpClient;
             int countPing = 0;
             // Runs on a pool thread, so every UI update below goes through Invoke.
@@ -206,7 +203,6 @@ namespace MelraZo
             // sendDataD2 and sendDataF9 are the arrays held by the row, so the command bytes
             // written below change the stored answers in place.
             byte[] sendDataD2 = localRow.CmdAnswerD2;
-            byte[] boolByte = new byte[4];
             byte[] sendData;
             bool useAutoIP = false;
             updateTableStatusCallback updateTableStatusDelegate = new updateTableStatusCallback(updateTableStatus);
@@ -364,7 +360,7 @@ namespace MelraZo
                      }
                      else
                      {
-                         this.Invoke((System.Windows.Forms.MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Error: \"" + e.Message + "\" from IP: " + localRow.IpAddress + "\r\n")));
+                         this.Invoke((MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Error: \"" + e.Message + "\" from IP: " + localRow.IpAddress + "\r\n")));
                          return;
                      }
                  }
@@ -403,7 +399,6 @@ namespace MelraZo
                 // The length of sendCommandF6noReboot is used for both command variants, so F2
                 // must be the same size.
                 udpClient.Send(sendData, sendCommandF6noReboot.Length, newIPEP);
-                responseData = new byte[30];
                 responseData = udpClient.Receive(ref localEndPoint);
                 // An F7 answer from the new address confirms that the change took effect.
                 if (responseData[3] != 0xF7)
@@ -417,7 +412,7 @@ namespace MelraZo
                 // logged and the state is left unchanged.
                 if (exept.ErrorCode == 10049)
                 {
-                    this.Invoke((System.Windows.Forms.MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Info:  Check Network Interface Card. IP " + addr + " is not reachable.\r\n")));
+                    this.Invoke((MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Info:  Check Network Interface Card. IP " + addr + " is not reachable.\r\n")));
                 }
                 else if (exept.ErrorCode != 10060)
                 {
@@ -538,8 +533,8 @@ namespace MelraZo
         private void tftp_transfer_OnError(ITftpTransfer transfer, TftpTransferError error)
         {
             loadDataStartObj startObj = (loadDataStartObj)transfer.UserContext;
-            this.Invoke((System.Windows.Forms.MethodInvoker)(() => richTextBoxErrorDetail.Visible = true));
-            this.Invoke((System.Windows.Forms.MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Error: From " + startObj.row.IpAddress.ToString() + ":  " + error.ToString() + Environment.NewLine)));
+            this.Invoke((MethodInvoker)(() => richTextBoxErrorDetail.Visible = true));
+            this.Invoke((MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Error: From " + startObj.row.IpAddress + ":  " + error.ToString() + Environment.NewLine)));
             startObj.row.State = XenaxData.XenaxState.ErrorWM;
             // Releases the thread waiting in updateWebMotion; the error state is shown by that
             // thread's final table update.

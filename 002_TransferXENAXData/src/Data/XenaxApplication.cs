@@ -172,7 +172,7 @@ namespace TransferXENAXData.Data
         private static bool IsLegacyFormat(string filePath)
         {
             // Throws when the file is empty or unreadable, because the list then has no element 0.
-            return OpenFileReadLines(filePath)[0] == "IL" ? true : false;
+            return OpenFileReadLines(filePath)[0] == "IL";
         }
     }
 }

@@ -40,9 +40,8 @@ namespace TransferXENAXData.Data.JsonProgramClasses
 
         public override string ToString()
         {
-            string outIOFunctionData = "";
             // Always returns an empty string.
-            return outIOFunctionData;
+            return "";
         }
     }
 }
