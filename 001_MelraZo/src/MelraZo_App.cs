@@ -344,9 +344,9 @@ namespace MelraZo
                      if (e is SocketException)
                      {
                          SocketException ex = e as SocketException;
-                         // 10060 is the Winsock receive timeout, set to 5000 ms above, so it is
+                         // TimedOut is the receive timeout, set to 5000 ms above, so it is
                          // reported as an unreachable controller.
-                         if (ex.ErrorCode == 10060)
+                         if (ex.SocketErrorCode == SocketError.TimedOut)
                          {
                              GUIHelper.ShowError("Controller not reachable, no change executed");
                          }
@@ -406,19 +406,19 @@ namespace MelraZo
                     throw new WrongCommandException("Could not retrieve command answer F7");
                 }
             }
-            catch (SocketException exept)
+            catch (SocketException ex)
             {
-                // 10049 means the address is not valid on any local network card; this is only
-                // logged and the state is left unchanged.
-                if (exept.ErrorCode == 10049)
+                // AddressNotAvailable means the address is not valid on any local network card; this
+                // is only logged and the state is left unchanged.
+                if (ex.SocketErrorCode == SocketError.AddressNotAvailable)
                 {
                     this.Invoke((MethodInvoker)(() => richTextBoxErrorDetail.AppendText(">Info:  Check Network Interface Card. IP " + addr + " is not reachable.\r\n")));
                 }
-                else if (exept.ErrorCode != 10060)
+                else if (ex.SocketErrorCode != SocketError.TimedOut)
                 {
                     localRow.State = XenaxData.XenaxState.Error;
                     countPing = 0;
-                    GUIHelper.ShowError(exept.Message);
+                    GUIHelper.ShowError(ex.Message);
                 }
             }
             catch (Exception e)
