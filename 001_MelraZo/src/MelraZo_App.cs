@@ -24,7 +24,7 @@ namespace MelraZo
     {
         #region Methoden
         /// <summary>
-        /// process the received answer of CAN opener command TDOL of the Power Boxes connected
+        /// process the received answer of CANopen command TDOL of the Power Boxes connected
         /// </summary> 
         /// <param name="data"></param>
         /// <returns></returns>

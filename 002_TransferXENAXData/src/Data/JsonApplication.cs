@@ -385,9 +385,9 @@ namespace TransferXENAXData.Data
             int iProg = 1;      // count of programs, starts at 1 for the program list
             int programLineNbr = 1; // line number, always started on the program list
             string line = "";
-            // This assumes the device writes exactly `{"bit_3": ` before the first line, so any
-            // change in whitespace moves every slice.
-            int groupOffset = "{\"bit_3\": ".Length; // offset of where first program starts
+            // This assumes the device writes exactly `"bit_3":["` before the first line (its
+            // compact layout), so any change in whitespace moves every slice.
+            int groupOffset = "\"bit_3\":[\"".Length; // offset of where first program starts
             // Each slot is 21 characters wide, e.g. slot i starts at IndexOf("bit_3") + 21 * i +
             // 10. 1230 slots are read.
             int charNbrEnd = 21; // distance between the starts of two program lines

@@ -7,10 +7,10 @@ namespace TransferXENAXData.Transfer.States
     /// </summary>
     Transfer Context { get; set; }
 
-    void OnStateEnter();    // 상태 진입 시
-    void OnStart();         // Start() 요청되었을 때
-    void OnCancel();        // 취소 요청 시
-    void OnTimer();         // 타이머 이벤트
-    void OnCommand(string cmd); // 명령 처리
+    void OnStateEnter();    // on entering the state
+    void OnStart();         // when Start() is called
+    void OnCancel();        // when a cancel is asked for
+    void OnTimer();         // timer event
+    void OnCommand(string cmd); // command handling
   }
 }
