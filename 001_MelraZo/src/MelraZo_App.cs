@@ -231,11 +231,11 @@ namespace MelraZo
             Buffer.BlockCopy(localRow.CmdAnswerF7.macAddress, 4, localRow.CmdSetIpFC.macAddressPart, 0, 2);
 
             sendDataF9 = localRow.CmdAnswerF9;
-            IPAddress newAdress = new IPAddress(localRow.CmdSetIpFC.newIPAddress);
+            IPAddress newAddress = new IPAddress(localRow.CmdSetIpFC.newIPAddress);
             IPEndPoint localEndPoint = new IPEndPoint(IPAddress.Any, 0);
             IPEndPoint broadcastEndPoint = new IPEndPoint(IPAddress.Broadcast, UDP_CONFIG_SOCKET);
             IPEndPoint sendIPEP = new IPEndPoint(IPAddress.Parse(localRow.IpAddress), UDP_CONFIG_SOCKET);
-            IPEndPoint newIPEP = new IPEndPoint(newAdress, UDP_CONFIG_SOCKET);
+            IPEndPoint newIPEP = new IPEndPoint(newAddress, UDP_CONFIG_SOCKET);
             udpClient.Client.ReceiveTimeout = 5000;
             // The FD path sends the full network configuration to the device's current address; it
             // is used when the mask or name changed, for manual mode, or for Tvi36V5.
