@@ -187,6 +187,13 @@ namespace TransferXENAXData.Data
         #endregion
 
         #region misc string helper functions
+        /// <summary>
+        /// Whether a block kept from the device holds data; empty or "null" means the device sent none.
+        /// </summary>
+        private static bool IsBlockPresent(string block)
+        {
+            return !string.IsNullOrEmpty(block) && block.ToLower() != "null";
+        }
         private string GetStringAfter(string input, string startAt, int searchOffset = 0)
         {
             // Returns the tail of input that starts at the first startAt found at or after
@@ -501,13 +508,13 @@ namespace TransferXENAXData.Data
             OpenJsonObject();
 
             // version & system
-            if (!string.IsNullOrEmpty(fileID) && fileID.ToLower() != "null")
+            if (IsBlockPresent(fileID))
             {
                 // fileID and systemInfo already hold inner members and are written without a key;
                 // a value of "null" means the block was absent.
                 jsonStringBuilder.Append($"{fileID},\r\n");
             }
-            if (!string.IsNullOrEmpty(systemInfo) && systemInfo.ToLower() != "null")
+            if (IsBlockPresent(systemInfo))
             {
                 jsonStringBuilder.Append($"{systemInfo},\r\n");
             }
@@ -516,7 +523,7 @@ namespace TransferXENAXData.Data
             WriteInteger("progmapping", progmapping);
 
             // startup, left out like the blocks above when the device sent none
-            if (!string.IsNullOrEmpty(setupHomeMotionData) && setupHomeMotionData.ToLower() != "null")
+            if (IsBlockPresent(setupHomeMotionData))
             {
                 jsonStringBuilder.Append($"{setupHomeMotionData}" + ",\r\n");
             }
@@ -662,7 +669,7 @@ namespace TransferXENAXData.Data
             CloseJsonObject();   // close correction_table
 
             //coprocessor
-            if (!string.IsNullOrEmpty(CoProcessorData) && CoProcessorData.ToLower() != "null")
+            if (IsBlockPresent(CoProcessorData))
             {
                 OpenJsonObject("co_processor");
                 jsonStringBuilder.Append(CoProcessorData);
@@ -670,7 +677,7 @@ namespace TransferXENAXData.Data
             }
 
             //postition mapping table
-            if (!string.IsNullOrEmpty(MappingTableData) && MappingTableData.ToLower() != "null")
+            if (IsBlockPresent(MappingTableData))
             {
                 OpenJsonObject("position_mapping");
                 jsonStringBuilder.Append(MappingTableData);
