@@ -455,6 +455,9 @@ namespace MelraZo
 
         private void Remove(List<XenaxData> rows)
         {
+            // No cell may stay open for editing while rows go: the grid would write its text to
+            // the row that moves into its place.
+            dataGridView.CurrentCell = null;
             foreach (XenaxData row in rows)
                 listXenax.Remove(row);
         }

@@ -217,8 +217,11 @@ namespace MelraZo.Tests
                 Assert.False(app.Row(a.Ip.ToString()).Select);
                 Assert.True(app.Row(b.Ip.ToString()).Select && app.Row(c.Ip.ToString()).Select);
 
+                app.Ui(() => app.Grid.CurrentCell = app.Grid.Rows.Cast<DataGridViewRow>().First(r => r.DataBoundItem == app.Row(a.Ip.ToString())).Cells["Namen"]);
+                Assert.True(app.Ui(() => app.Grid.IsCurrentCellInEditMode));                                 // Name cell open, as CellEnter opens it
                 app.Ui(() => app.Field<ToolStripMenuItem>("thisToolStripMenuItem1").PerformClick());           // Remove, This
                 Assert.Null(app.Row(a.Ip.ToString()));
+                Assert.Equal(new[] { b.Name, c.Name }, new[] { app.Row(b.Ip.ToString()).Namen, app.Row(c.Ip.ToString()).Namen });
 
                 app.Row(c.Ip.ToString()).Select = false;
                 app.Ui(() => app.Field<ToolStripMenuItem>("selectedToolStripMenuItem2").PerformClick());       // Reboot, Selected
